@@ -1,0 +1,59 @@
+using SourceModel;
+using System.Collections.Generic;
+
+namespace LorviTro
+{
+    /// <summary>
+    /// Holds line ranges for one type, merging a new range into the first existing one it overlaps.
+    /// </summary>
+    class LineCounter
+    {
+        private List<Lines> linesList = new List<Lines>();
+
+        internal void addLines(Lines lines)
+        {
+            // True means the range was merged; despite the name, it marks overlap.
+            bool noOverlapping = false;
+            foreach(Lines foundLine in linesList)
+            {
+                // The new range starts inside an existing one; extend its end if needed, e.g. 3..8
+                // plus 6..12 gives 3..12.
+                if (foundLine.start <= lines.start && foundLine.end >= lines.start)
+                {
+                    if(foundLine.end < lines.end)
+                    {
+                        foundLine.end = lines.end;
+                    }
+                    noOverlapping = true;
+                    break;
+                }
+                else if (lines.start < foundLine.start && lines.end >= foundLine.start)
+                {
+                    if(foundLine.start > lines.start)
+                    {
+                        foundLine.start = lines.start;
+                    }
+                    noOverlapping = true;
+                    break;
+                }
+            }
+            if (!noOverlapping)
+            {
+                linesList.Add(lines);
+            }
+        }
+
+        /// <summary>
+        /// Ranges are inclusive, so 3..12 counts 10 lines.
+        /// </summary>
+        internal double getLineCount()
+        {
+            double totalLineCount = 0;
+            foreach(Lines lines in linesList)
+            {
+                totalLineCount += (lines.end - lines.start + 1);
+            }
+            return totalLineCount;
+        }
+    }
+}
