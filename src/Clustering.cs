@@ -38,9 +38,9 @@ namespace LorviTro
             for (int i = 0; i < FileName.Count; i++)
             {
                 StringBuilder duplicatelist;
-                // The pair lies past the current bucket, so the finished bucket is flushed and the
-                // boundary advanced until it covers this pair.
-                if (setstartindx < indexlist[i])
+                // The pair lies at or past the end of the current bucket, so the finished bucket is
+                // flushed and the boundary advanced until it covers this pair.
+                if (setstartindx <= indexlist[i])
                 {
                     GetClone(FileName, StartLineNumber, EndLineNumber, DuplicateFileName, DuplicateStartLineNumber, DuplicateEndLineNumber, sets, ref count, ref indx, clusterdict);
                     do

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using LorviTro;
 using SourceModel;
 using Xunit;
@@ -42,6 +43,14 @@ namespace LorviTro.Tests
 
             Assert.Single(sets);
             Assert.Equal(new[] { "a:1-5", "b:2-6" }, Ranges(sets[0]));
+        }
+
+        [Fact]
+        public void KeepsUnrelatedBlocksInSeparateSets()
+        {
+            List<CloneSet> sets = Detect(2, "A\nB\nC\nD\n", "A\nB\nX\nC\nD\n");
+
+            Assert.Equal(new[] { "a:1-2 b:1-2", "a:3-4 b:4-5", "a:4-5 b:5-6" }, sets.Select(set => string.Join(" ", Ranges(set))));
         }
 
         [Fact]
