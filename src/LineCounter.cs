@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace LorviTro
 {
     /// <summary>
-    /// Holds line ranges for one type, merging a new range into the first existing one it overlaps.
+    /// Holds line ranges for one type, merging a new range with each existing one it overlaps.
     /// </summary>
     class LineCounter
     {
@@ -25,6 +25,9 @@ namespace LorviTro
                         foundLine.end = lines.end;
                     }
                     noOverlapping = true;
+                    // The widened range may now overlap another, so it is merged in again.
+                    linesList.Remove(foundLine);
+                    addLines(foundLine);
                     break;
                 }
                 else if (lines.start < foundLine.start && lines.end >= foundLine.start)
@@ -33,7 +36,13 @@ namespace LorviTro
                     {
                         foundLine.start = lines.start;
                     }
+                    if(foundLine.end < lines.end)
+                    {
+                        foundLine.end = lines.end;
+                    }
                     noOverlapping = true;
+                    linesList.Remove(foundLine);
+                    addLines(foundLine);
                     break;
                 }
             }

@@ -78,6 +78,11 @@ namespace LorviTro.Tests
 
             // Only b's copies count: 3-6, 1-4 and 5-8 merge into 1-8.
             Assert.Equal(8, new DuplicateLineCounter().count(new List<CloneSet> { null, first, second }));
+
+            // 2-9 wraps 4-5 and keeps its tail; 8-13 then bridges 2-9 and 12-14, so all merge into 2-14.
+            CloneSet wrapping = new CloneSet();
+            wrapping.clonesets.AddRange(new[] { new Clone(A, 1, 1), new Clone(B, 4, 5), new Clone(B, 12, 14), new Clone(B, 2, 9), new Clone(B, 8, 13) });
+            Assert.Equal(13, new DuplicateLineCounter().count(new List<CloneSet> { wrapping }));
         }
     }
 }
