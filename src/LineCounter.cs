@@ -12,8 +12,7 @@ namespace LorviTro
 
         internal void addLines(Lines lines)
         {
-            // True means the range was merged; despite the name, it marks overlap.
-            bool noOverlapping = false;
+            bool overlapping = false;
             foreach(Lines foundLine in linesList)
             {
                 // The new range starts inside an existing one; extend its end if needed, e.g. 3..8
@@ -24,7 +23,7 @@ namespace LorviTro
                     {
                         foundLine.end = lines.end;
                     }
-                    noOverlapping = true;
+                    overlapping = true;
                     // The widened range may now overlap another, so it is merged in again.
                     linesList.Remove(foundLine);
                     addLines(foundLine);
@@ -40,13 +39,13 @@ namespace LorviTro
                     {
                         foundLine.end = lines.end;
                     }
-                    noOverlapping = true;
+                    overlapping = true;
                     linesList.Remove(foundLine);
                     addLines(foundLine);
                     break;
                 }
             }
-            if (!noOverlapping)
+            if (!overlapping)
             {
                 linesList.Add(lines);
             }
