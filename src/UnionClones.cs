@@ -18,28 +18,28 @@ namespace LorviTro
         {
             for (int i = 0; i < index; i++)
             {
-                int startindex = clonearray[i][0], lastIndex = clonearray[i][1];
+                int startindex = clonearray[i][0], duplicateIndex = clonearray[i][1];
                 // A 0,0 pair was already absorbed into an earlier one; window 0 paired with itself
                 // cannot occur since pairs hold two distinct indices.
-                if (startindex == 0 && lastIndex == 0)
+                if (startindex == 0 && duplicateIndex == 0)
                 {
                     continue;
                 }
-                int newStart = startindex, newLast = lastIndex;
+                int newStart = startindex, newDuplicate = duplicateIndex;
                 for (int j = i + 1; j < index; j++)
                 {
                     // A later pair extends this one when both sides advance, stay within one
                     // window of the current end, and remain in the same types.
-                    if (clonearray[j][0] > startindex && clonearray[j][0] < (newStart + minLinesThreshold - 1) && (clonearray[j][1] > lastIndex && clonearray[j][1] < (newLast + minLinesThreshold -1)) && fileName[startindex].Equals(fileName[clonearray[j][0]]) && fileName[lastIndex].Equals(fileName[clonearray[j][1]]))
+                    if (clonearray[j][0] > startindex && clonearray[j][0] < (newStart + minLinesThreshold - 1) && (clonearray[j][1] > duplicateIndex && clonearray[j][1] < (newDuplicate + minLinesThreshold -1)) && fileName[startindex].Equals(fileName[clonearray[j][0]]) && fileName[duplicateIndex].Equals(fileName[clonearray[j][1]]))
                     {
                         newStart = clonearray[j][0];
-                        newLast = clonearray[j][1];
+                        newDuplicate = clonearray[j][1];
                         // Zeroing marks the absorbed pair so the outer loop skips it.
                         clonearray[j][0] = 0;
                         clonearray[j][1] = 0;
                     }
                 }
-                AddActualClone(FileNameList, startindexList, i, ResultIndex, lastindexList, DuplicateFileName, duplicatestartindexList, duplicatelastindexList, fileName, startLineNumberList, startindex, newStart, lastIndex, newLast);
+                AddActualClone(FileNameList, startindexList, i, ResultIndex, lastindexList, DuplicateFileName, duplicatestartindexList, duplicatelastindexList, fileName, startLineNumberList, startindex, newStart, duplicateIndex, newDuplicate);
                 clonearray[i][0] = 0;
                 clonearray[i][1] = 0;
             }
