@@ -27,8 +27,7 @@ namespace LorviTro
                     // give 7 windows starting at lines 1..7.
                     for (int i = 0; i < (data.Length - (minLinesThreshold - 1)); i++)
                     {
-                        string ThersholdCode = "";
-                        ThersholdCode = CodeString(data, i, ThersholdCode);
+                        string ThersholdCode = CodeString(data, i, "");
                         string hashcode = GetMD5Hash(md5Hash, ThersholdCode);
                         StringBuilder duplicatelist;
                         if (hashCodeCollector.TryGetValue(hashcode, out duplicatelist))
