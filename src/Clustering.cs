@@ -121,7 +121,7 @@ namespace LorviTro
         {
             foreach (var item in clusterdict)
             {
-                // Keys were built as comma-joined pair indices, e.g. "0,3,4".
+                // Values were built as comma-joined pair indices, e.g. "0,3,4".
                 int[] temp = item.Value.ToString().Split(',').Select(n => Convert.ToInt32(n)).ToArray();
                 CloneSet cloneset = new CloneSet();
                 ClusterAllSameCloneWithDuplicateEntry(FileName, StartLineNumber, EndLineNumber, DuplicateFileName, DuplicateStartLineNumber, DuplicateEndLineNumber, temp, cloneset);

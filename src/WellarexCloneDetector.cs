@@ -69,7 +69,7 @@ namespace LorviTro
 
             for (int i = 0; i < splitData.Length; i++)
             {
-                // Never true for string.Split output; empty pieces are handled below.
+                // Always true for string.Split output; empty pieces are handled below.
                 if (splitData[i] != null)
                 {
                     StringBuilder Whitespace = new StringBuilder(splitData[i]);
